@@ -6,7 +6,7 @@ namespace FLVmovie{
 	/// Joins small FLV clips built here and checks the shifted timestamps.
 	/// </summary>
 	public class MovieTests{
-		// An FLV header and PreviousTagSize0, then one 1-byte tag a timestamp.
+		// An FLV header and PreviousTagSize0, then one 1-byte tag per timestamp.
 		static byte[] Clip(params uint[] times){
 			MemoryStream ms = new MemoryStream();
 			ms.Write(new byte[]{70, 76, 86, 1, 5, 0, 0, 0, 9, 0, 0, 0, 0});
