@@ -12,7 +12,7 @@ namespace FLVmovie{
 			file = br;
 		}
 
-		public uint rbyte(){
+		public uint ReadByte(){
 			return this.file.ReadByte();
 		}
 		
@@ -34,12 +34,12 @@ namespace FLVmovie{
 		}
 
 		public uint ReadTag(uint offset, BinaryWriter bw){
-			uint nflag = rbyte();
+			uint nflag = ReadByte();
 			uint dataSize = ReadBUInt24();
 			uint timestamp = ReadBUInt24();
 			// The fourth timestamp byte supplies bits 24-31, extending the 24-bit field to 32
 			// bits.
-			timestamp = timestamp | (rbyte()<<24);
+			timestamp = timestamp | (ReadByte()<<24);
 			uint streamId = ReadBUInt24();
 			byte[] data = file.ReadBytes((int)dataSize);
 
