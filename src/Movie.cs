@@ -17,11 +17,11 @@ namespace FLVmovie{
 		}
 		
 		public uint ReadBUInt24(){
-			byte[] byte6 = new byte[3];
-			byte6[2] = file.ReadByte();
-			byte6[1] = file.ReadByte();
-			byte6[0] = file.ReadByte();
-			return byte6[0] + ((uint)byte6[1] << 8) + ((uint)byte6[2] << 16);
+			byte[] byte3 = new byte[3];
+			byte3[2] = file.ReadByte();
+			byte3[1] = file.ReadByte();
+			byte3[0] = file.ReadByte();
+			return byte3[0] + ((uint)byte3[1] << 8) + ((uint)byte3[2] << 16);
 		}
 		
 		public uint ReadBUint32(){
