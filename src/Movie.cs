@@ -34,7 +34,7 @@ namespace FLVmovie{
 		}
 
 		public uint ReadTag(uint offset, BinaryWriter bw){
-			uint nflag = ReadByte();
+			uint type = ReadByte();
 			uint dataSize = ReadBUInt24();
 			uint timestamp = ReadBUInt24();
 			// The fourth timestamp byte supplies bits 24-31, extending the 24-bit field to 32
@@ -45,7 +45,7 @@ namespace FLVmovie{
 
 			// Adding the offset can wrap past 2^32, since uint addition is unchecked by default.
 			timestamp += offset;
-			Write8(bw, nflag);
+			Write8(bw, type);
 			Write24(bw, dataSize);
 			Write24(bw, timestamp);
 			// Writes the top byte separately, matching the split layout read above.
