@@ -74,8 +74,7 @@ namespace FLVmovie{
 		}
 		
 		public void Write8(BinaryWriter bw, uint data){
-			byte byte1 = (byte)data;
-			bw.Write(byte1);
+			bw.Write((byte)data);
 		}
 }
 }
